@@ -6,7 +6,7 @@ using System.Security;
 using System.Threading;
 using System.Windows.Forms;
 using TQVault;
-using TQVault.Database;
+using static TQVault.Database;
 using NickHod.Drawing;
 
 internal partial class Module
@@ -206,7 +206,6 @@ internal partial class Module
     public static unsafe int WinMain( HINSTANCE__* hInstance, HINSTANCE__* hPrevInstance, sbyte* lpCmdLine, int nCmdShow )
     {
         Exception ex = null;
-        Thread.CurrentThread.ApartmentState = ApartmentState.STA;
         try
         {
             Application.Run( new Form1() );

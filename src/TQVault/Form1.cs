@@ -33,6 +33,9 @@ namespace TQVault
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+			// The loading thread Invokes on bNext, which needs its handle, inside the form's, before then.
+			this.CreateHandle();
+			IntPtr bNextHandle = this.bNext.Handle;
 
 			System.Threading.Thread LoadThread = null;
 			System.Threading.ThreadStart ts = new System.Threading.ThreadStart(this.LoadResources);
