@@ -17,38 +17,47 @@ internal partial class Module
     [DllImport( "gdi32.dll", EntryPoint = "SetDIBitsToDevice", CharSet = CharSet.Unicode )]
     public static extern unsafe int SetDIBitsToDevice(int hdc, int x, int y, int dx, int dy, int SrcX, int SrcY, int Scan, int NumScans, byte* Bits, tagBITMAPINFO* BitsInfo, int wUsage);
 
+    [DllImport( "FreeImage.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe tagBITMAPINFO* FreeImage_GetInfo( FIBITMAP* p0 );
 
+    [DllImport( "FreeImage.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe byte* FreeImage_GetBits( FIBITMAP* p0 );
 
+    [DllImport( "FreeImage.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint FreeImage_GetWidth( FIBITMAP* p0 );
 
+    [DllImport( "FreeImage.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint FreeImage_GetHeight( FIBITMAP* p0 );
 
+    [DllImport( "FreeImage.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void FreeImage_Unload( FIBITMAP* p0 );
 
+    [DllImport( "FreeImage.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe FIBITMAP* FreeImage_Load( int p0, sbyte* p1, int p2 );
 
+    [DllImport( "FreeImage.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void FreeImage_CloseMemory( FIMEMORY* p0 );
 
+    [DllImport( "FreeImage.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe FIBITMAP* FreeImage_LoadFromMemory( int p0, FIMEMORY* p1, int p2 );
 
+    [DllImport( "FreeImage.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe FIMEMORY* FreeImage_OpenMemory( byte* p0, uint p1 );
@@ -57,6 +66,7 @@ internal partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* calloc( uint p0, uint p1 );
 
+    [DllImport( "msvcrt.dll", CallingConvention = CallingConvention.Cdecl )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void free( void* p0 );
@@ -65,6 +75,7 @@ internal partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int GetVersionExA( _OSVERSIONINFOA* p0 );
 
+    [DllImport( "kernel32.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int InterlockedExchange( int* p0, int p1 );
@@ -85,18 +96,22 @@ internal partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void _CxxThrowException( void* p0, _s__ThrowInfo* p1 );
 
+    [DllImport( "atl80.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void AtlTraceVA( uint p0, sbyte* p1, int p2, uint p3, uint p4, sbyte* p5, sbyte* p6 );
 
+    [DllImport( "oleaut32.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint SysStringByteLen( ushort* p0 );
 
+    [DllImport( "oleaut32.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe ushort* SysAllocStringByteLen( sbyte* p0, uint p1 );
 
+    [DllImport( "oleaut32.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int VariantCopy( tagVARIANT* p0, tagVARIANT* p1 );
@@ -105,6 +120,7 @@ internal partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int WinModuleInit( ATL._ATL_WIN_MODULE70* p0 );
 
+    [DllImport( "msvcrt.dll", CallingConvention = CallingConvention.Cdecl )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* memset( void* p0, int p1, uint p2 );
@@ -113,10 +129,12 @@ internal partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern void RunNativeRoutine();
 
+    [DllImport( "user32.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int UnregisterClassA( sbyte* p0, HINSTANCE__* p1 );
 
+    [DllImport( "kernel32.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void DeleteCriticalSection( _RTL_CRITICAL_SECTION* p0 );
@@ -137,6 +155,7 @@ internal partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int CoInitialize( void* p0 );
 
+    [DllImport( "kernel32.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void RaiseException( uint p0, uint p1, uint p2, uint* p3 );
