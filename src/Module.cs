@@ -15,7 +15,7 @@ internal partial class Module
 
     // TQVault external P/invoke functions
     [DllImport( "gdi32.dll", EntryPoint = "SetDIBitsToDevice", CharSet = CharSet.Unicode )]
-    public static extern unsafe int SetDIBitsToDevice(int hdc, int x, int y, int dx, int dy, int SrcX, int SrcY, int Scan, int NumScans, byte* Bits, tagBITMAPINFO* BitsInfo, int wUsage);
+    public static extern unsafe int SetDIBitsToDevice(nint hdc, int x, int y, int dx, int dy, int SrcX, int SrcY, int Scan, int NumScans, byte* Bits, tagBITMAPINFO* BitsInfo, int wUsage);
 
     [DllImport( "FreeImage.dll" )]
     [MethodImpl( MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig )]
@@ -193,7 +193,7 @@ internal partial class Module
         {
             bits = FreeImage_GetBits( image );
             bi = FreeImage_GetInfo( image );
-            SetDIBitsToDevice( ( intptr ).ToInt32(), 0, 0, nonTransparent.Width, nonTransparent.Height, 0, 0, 0, nonTransparent.Height, bits, bi, 0 );
+            SetDIBitsToDevice( intptr, 0, 0, nonTransparent.Width, nonTransparent.Height, 0, 0, 0, nonTransparent.Height, bits, bi, 0 );
         }
         finally
         {

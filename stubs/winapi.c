@@ -22,24 +22,29 @@ int GdipDisposeImage(void *image);
 int SetDIBitsToDevice(void *hdc, int x, int y, int dx, int dy, int srcX, int srcY, int scan, int numScans,
 	const uint8_t *bits, const BITMAPINFOHEADER *info, int usage)
 {
-	int width = info->biWidth, height = abs(info->biHeight), bytes = info->biBitCount / 8;
-	int stride = (width * info->biBitCount + 31) / 32 * 4, drawn = 0;
-	uint8_t *rows;
+	int width = info->biWidth, height = abs(info->biHeight), bytes = info->biBitCount / 8, drawn = 0;
+	int stride = (width * info->biBitCount + 31) / 32 * 4;
+	uint8_t *pixels, *to;
 	void *bitmap = NULL;
 	if (bytes != 3 && bytes != 4)
 		return 0;
-	/* GDI+ wants the rows top-down; a DIB with a positive height is bottom-up */
-	rows = malloc((size_t)stride * height);
-	for (int row = 0; row < height; row++)
-		memcpy(rows + (size_t)row * stride, bits + (size_t)(info->biHeight > 0 ? height - 1 - row : row) * stride, stride);
+	/* libgdiplus draws 32-bit pixels, top-down; a DIB with a positive height is bottom-up */
+	to = pixels = malloc((size_t)width * height * 4);
+	for (int row = 0; row < height; row++) {
+		const uint8_t *from = bits + (size_t)(info->biHeight > 0 ? height - 1 - row : row) * stride;
+		for (int column = 0; column < width; column++, from += bytes, to += 4) {
+			memcpy(to, from, 3);
+			to[3] = 0xFF;
+		}
+	}
 	GdipReleaseDC(hdc, hdc);
-	if (GdipCreateBitmapFromScan0(width, height, stride, bytes == 3 ? 0x21808 : 0x22009, rows, &bitmap) == 0) {
+	if (GdipCreateBitmapFromScan0(width, height, width * 4, 0x26200A, pixels, &bitmap) == 0) {
 		if (GdipDrawImageRectI(hdc, bitmap, x - srcX, y - srcY, width, height) == 0)
 			drawn = numScans;
 		GdipDisposeImage(bitmap);
 	}
 	GdipGetDC(hdc, &hdc);
-	free(rows);
+	free(pixels);
 	return drawn;
 }
 
