@@ -15,14 +15,14 @@ internal partial class Module
     // CComPtr's constructor: store the pointer, AddRef it when it isn't null
     public static unsafe void je( ATL.ComPtrA* c, void* p ) { *(int*)(c) = (int)p; if ( p != null ) Marshal.AddRef( (IntPtr)p ); }
 
-    public static unsafe void jv( ATL.ComPtrBaseB* c, IUnknown* p ) { *(int*)(c) = (int)p; if ( p != null ) Marshal.AddRef( (IntPtr)p ); }
+    public static unsafe void jv( ATL.ComPtrBaseB* c, IUnknown* p ) { je( (ATL.ComPtrA*)(c), p ); }
 
     // CComPtrBase's destructor: Release the pointer when there is one
     public static unsafe void jh( ATL.ComPtrBaseB* c ) { if ( *(int*)(c) != 0 ) Marshal.Release( (IntPtr)(*(int*)(c)) ); }
 
-    public static unsafe void jo( ATL.ShellLinkPtrBase* c ) { if ( *(int*)(c) != 0 ) Marshal.Release( (IntPtr)(*(int*)(c)) ); }
+    public static unsafe void jo( ATL.ShellLinkPtrBase* c ) { jh( (ATL.ComPtrBaseB*)(c) ); }
 
-    public static unsafe void jt( ATL.ComPtrBaseC* c ) { if ( *(int*)(c) != 0 ) Marshal.Release( (IntPtr)(*(int*)(c)) ); }
+    public static unsafe void jt( ATL.ComPtrBaseC* c ) { jh( (ATL.ComPtrBaseB*)(c) ); }
 
     // CComBSTR::Copy: a new BSTR of the same bytes, null for a null BSTR
     public static unsafe ushort* ig( ATL.CComBSTR* c )
