@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -104,6 +105,16 @@ public unsafe class StartTests
 	public void ExitEndsTheProgramWithoutTheMainWindow()
 	{
 		List<string> seen = Run(StandInFolder, form => VisibleButton(form, "bExit1")?.PerformClick());
+		Assert.DoesNotContain("MainForm", seen);
+
+		// Exit while loading still runs: the database is a pipe that ends only once the splash is gone.
+		string folder = FolderWith("Titan Quest.exe");
+		string database = Path.Combine(folder, "Database", "database.arz");
+		Process.Start("mkfifo", "\"" + database + "\"").WaitForExit();
+		seen = Run(folder, form => VisibleButton(form, "bExit1")?.PerformClick());
+		new FileStream(database, FileMode.Open, FileAccess.Write).Dispose();
+		// The loading thread now reports to the closed splash; an exception left to it would end the whole process.
+		System.Threading.Thread.Sleep(1000);
 		Assert.DoesNotContain("MainForm", seen);
 	}
 

@@ -97,7 +97,14 @@ namespace TQVault
 				// Set before the Invoke below, so HandleError always reads this error and never
 				// null.
 				m_error = TestException;
-				this.bNext.Invoke(new MethodInvoker(this.HandleError));
+				try
+				{
+					this.bNext.Invoke(new MethodInvoker(this.HandleError));
+				}
+				catch (InvalidOperationException)
+				{
+					// The form was closed while loading ran: its handle is gone and no one is left to tell.
+				}
 			}
 		}
 
