@@ -198,6 +198,7 @@ internal partial class Module
         finally
         {
             nonTransparentGraphics.ReleaseHdc( intptr );
+            nonTransparentGraphics.Dispose();
         }
 
 
