@@ -296,7 +296,7 @@ internal partial class Module
     public static unsafe ATL.ComQIPtrA* CopyComQIPtrA( ATL.ComQIPtrA* c, ATL.ComQIPtrA* lp )
     {
         void* pointer = (void*)(*(int*)(lp));
-        je( (ATL.ComPtrA*)(c), pointer );
+        InitComPtrA( (ATL.ComPtrA*)(c), pointer );
         return c;
     }
 
@@ -312,18 +312,18 @@ internal partial class Module
 
     public static unsafe void DestroyComPtrB( ATL.ComPtrB* c )
     {
-        jh( (ATL.ComPtrBaseB*)(c) );
+        DestroyComPtrBaseB( (ATL.ComPtrBaseB*)(c) );
     }
 
 
     [SpecialName]
     public static unsafe ATL.CComBSTR* CopyBstr( ATL.CComBSTR* c, ATL.CComBSTR* src )
     {
-        *(int*)(c) = (int)(ig( (ATL.CComBSTR*)(src) ));
+        *(int*)(c) = (int)(DuplicateBstr( (ATL.CComBSTR*)(src) ));
 
         if ( !(IsBstrNull( (ATL.CComBSTR*)(src) )) && *(int*)(c) == 0 )
         {
-            hw( -2147024882 );
+            AtlThrow( -2147024882 );
         }
 
         return c;
@@ -364,7 +364,7 @@ internal partial class Module
     public static unsafe ATL.CHandle* CopyHandle( ATL.CHandle* c, ATL.CHandle* h )
     {
         *(int*)(c) = 0;
-        im( (ATL.CHandle*)(c), DetachHandle( (ATL.CHandle*)(h) ) );
+        AttachHandle( (ATL.CHandle*)(c), DetachHandle( (ATL.CHandle*)(h) ) );
         return c;
     }
 
@@ -397,7 +397,7 @@ internal partial class Module
     public static unsafe ATL.CRegKey* CopyRegKey( ATL.CRegKey* c, ATL.CRegKey* key )
     {
         *(int*)(c) = 0;
-        iy( (ATL.CRegKey*)(c), DetachRegKey( (ATL.CRegKey*)(key) ) );
+        AttachRegKey( (ATL.CRegKey*)(c), DetachRegKey( (ATL.CRegKey*)(key) ) );
         return c;
     }
 
@@ -421,7 +421,7 @@ internal partial class Module
         {
             for ( int i = 0; i < GetAtomCount( (ATL.AtomArray*)((byte*)pWinModule + 32) ); i++ )
             {
-                UnregisterClassA( *jm( (ATL.AtomArray*)((byte*)pWinModule + 32), i ), hInst );
+                UnregisterClassA( *GetAtom( (ATL.AtomArray*)((byte*)pWinModule + 32), i ), hInst );
             }
             ClearAtomArray( (ATL.AtomArray*)((byte*)pWinModule + 32) );
             TermCriticalSection( (ATL.CComCriticalSection*)((byte*)pWinModule + 4) );
@@ -434,7 +434,7 @@ internal partial class Module
 
     public static unsafe void DestroyShellLinkPtr( ATL.ShellLinkPtr* c )
     {
-        jo( (ATL.ShellLinkPtrBase*)(c) );
+        DestroyShellLinkPtrBase( (ATL.ShellLinkPtrBase*)(c) );
     }
 
 
@@ -446,14 +446,14 @@ internal partial class Module
 
     public static unsafe void DestroyComPtrC( ATL.ComPtrC* c )
     {
-        jt( (ATL.ComPtrBaseC*)(c) );
+        DestroyComPtrBaseC( (ATL.ComPtrBaseC*)(c) );
     }
 
 
     [SpecialName]
     public static unsafe ATL.ComPtrB* InitComPtrB( ATL.ComPtrB* c, IUnknown* lp )
     {
-        jv( (ATL.ComPtrBaseB*)(c), lp );
+        InitComPtrBaseB( (ATL.ComPtrBaseB*)(c), lp );
         return c;
     }
 
