@@ -169,11 +169,6 @@ internal partial class Module
     {
         global::System.Drawing.Bitmap nonTransparent = null;
         global::System.Drawing.Graphics nonTransparentGraphics = null;
-        global::System.Drawing.Color clearColor;
-        global::System.Drawing.Color bottomRightColor;
-        global::System.Drawing.Color topRightColor;
-        global::System.Drawing.Color bottomLeftColor;
-        global::System.Drawing.Color topLeftColor;
         tagBITMAPINFO* bi;
         byte* bits;
         nint destDevice;
@@ -202,23 +197,18 @@ internal partial class Module
         }
 
 
-        topLeftColor = transparentColor;
-        global::NickHod.Drawing.QuickFill.Fill( nonTransparent, 0, 0, topLeftColor );
+        QuickFill.Fill( nonTransparent, 0, 0, transparentColor );
 
 
-        topRightColor = transparentColor;
-        global::NickHod.Drawing.QuickFill.Fill( nonTransparent, nonTransparent.Width - 1, 0, topRightColor );
+        QuickFill.Fill( nonTransparent, nonTransparent.Width - 1, 0, transparentColor );
 
 
-        bottomLeftColor = transparentColor;
-        global::NickHod.Drawing.QuickFill.Fill( nonTransparent, 0, nonTransparent.Height - 1, bottomLeftColor );
+        QuickFill.Fill( nonTransparent, 0, nonTransparent.Height - 1, transparentColor );
 
 
-        bottomRightColor = transparentColor;
-        global::NickHod.Drawing.QuickFill.Fill( nonTransparent, nonTransparent.Width - 1, nonTransparent.Height - 1, bottomRightColor );
+        QuickFill.Fill( nonTransparent, nonTransparent.Width - 1, nonTransparent.Height - 1, transparentColor );
 
-        clearColor = transparentColor;
-        nonTransparent.MakeTransparent( clearColor );
+        nonTransparent.MakeTransparent( transparentColor );
         global::System.Drawing.Bitmap result = nonTransparent;
         return result;
     }
