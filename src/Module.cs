@@ -171,8 +171,6 @@ internal partial class Module
         global::System.Drawing.Graphics nonTransparentGraphics = null;
         tagBITMAPINFO* bi;
         byte* bits;
-        nint destDevice;
-        nint hdc;
         int wide;
         int height = (int)FreeImage_GetHeight( image );
         wide = (int)FreeImage_GetWidth( image );
@@ -180,19 +178,16 @@ internal partial class Module
 
         nonTransparent = new global::System.Drawing.Bitmap( (int)FreeImage_GetWidth( image ), (int)FreeImage_GetHeight( image ) );
         nonTransparentGraphics = global::System.Drawing.Graphics.FromImage( nonTransparent );
-        destDevice = nonTransparentGraphics.GetHdc();
-        hdc = destDevice;
-        System.IntPtr intptr;
-        intptr = hdc;
+        IntPtr hdc = nonTransparentGraphics.GetHdc();
         try
         {
             bits = FreeImage_GetBits( image );
             bi = FreeImage_GetInfo( image );
-            SetDIBitsToDevice( intptr, 0, 0, nonTransparent.Width, nonTransparent.Height, 0, 0, 0, nonTransparent.Height, bits, bi, 0 );
+            SetDIBitsToDevice( hdc, 0, 0, nonTransparent.Width, nonTransparent.Height, 0, 0, 0, nonTransparent.Height, bits, bi, 0 );
         }
         finally
         {
-            nonTransparentGraphics.ReleaseHdc( intptr );
+            nonTransparentGraphics.ReleaseHdc( hdc );
             nonTransparentGraphics.Dispose();
         }
 
@@ -209,8 +204,7 @@ internal partial class Module
         QuickFill.Fill( nonTransparent, nonTransparent.Width - 1, nonTransparent.Height - 1, transparentColor );
 
         nonTransparent.MakeTransparent( transparentColor );
-        global::System.Drawing.Bitmap result = nonTransparent;
-        return result;
+        return nonTransparent;
     }
     public static void ShowError( System.Exception err ) { MessageBox.Show( err.ToString(), "An error occurred." ); }
     public static unsafe int WinMain( HINSTANCE__* hInstance, HINSTANCE__* hPrevInstance, sbyte* lpCmdLine, int nCmdShow )
