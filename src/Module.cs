@@ -209,24 +209,23 @@ internal partial class Module
     public static void ShowError( System.Exception err ) { MessageBox.Show( err.ToString(), "An error occurred." ); }
     public static unsafe int WinMain( HINSTANCE__* hInstance, HINSTANCE__* hPrevInstance, sbyte* lpCmdLine, int nCmdShow )
     {
-        Exception ex = null;
         try
         {
             Application.Run( new Form1() );
 
             if ( showMainForm != 0 ) Application.Run( new MainForm() );
         }
-        catch ( Exception caught ) { ex = caught; ShowError( ex ); }
+        catch ( Exception ex ) { ShowError( ex ); }
         return 0;
 
     }
     #endregion // Globally defined .NET functions
 
     #region Globally defined native functions
-    public static unsafe void* InterlockedExchangePointer( void** pp, void* pNew ) { int ret = InterlockedExchange( (int*)pp, (int)pNew ); return (void*)(ret); }
+    public static unsafe void* InterlockedExchangePointer( void** pp, void* pNew ) { return (void*)InterlockedExchange( (int*)pp, (int)pNew ); }
 
 
-    public static uint GetDefaultLevel() { int ret = 3; return (uint)(ret); }
+    public static uint GetDefaultLevel() { return 3; }
 
 
     public static unsafe void TraceV( ATL.CTrace* c, sbyte* pszFileName, int nLine, uint dwCategory, uint nLevel, sbyte* pszFmt, sbyte* args ) { AtlTraceVA( (uint)(*(int*)((byte*)c + 4)), pszFileName, nLine, dwCategory, nLevel, pszFmt, args ); }
@@ -241,7 +240,7 @@ internal partial class Module
     }
 
 
-    public static unsafe uint GetCategoryValue( ATL.CTraceCategory* c ) { int ret = *(int*)(c); return (uint)(ret); }
+    public static unsafe uint GetCategoryValue( ATL.CTraceCategory* c ) { return (uint)*(int*)(c); }
 
 
     public static unsafe void RaiseNativeException( uint dwExceptionCode, uint dwExceptionFlags )
@@ -303,7 +302,7 @@ internal partial class Module
     [SpecialName]
     public static unsafe ATL.CComBSTR* CopyBstr( ATL.CComBSTR* c, ATL.CComBSTR* src )
     {
-        *(int*)(c) = (int)(DuplicateBstr( (ATL.CComBSTR*)(src) ));
+        *(int*)(c) = (int)DuplicateBstr( src );
 
         if ( !(IsBstrNull( (ATL.CComBSTR*)(src) )) && *(int*)(c) == 0 )
         {
@@ -315,7 +314,7 @@ internal partial class Module
 
 
     [return: MarshalAs( UnmanagedType.U1 )]
-    public static unsafe bool IsBstrNull( ATL.CComBSTR* c ) { bool ret = *(int*)(c) == 0 ? true : false; return (bool)(ret); }
+    public static unsafe bool IsBstrNull( ATL.CComBSTR* c ) { return *(int*)(c) == 0; }
 
 
     [SpecialName]
@@ -329,7 +328,7 @@ internal partial class Module
 
     public static unsafe int CopyVariantRaw( ATL.CComVariant* c, tagVARIANT* pSrc )
     {
-        int ret = VariantCopy( (tagVARIANT*)(c), (tagVARIANT*)(pSrc) ); return (int)(ret);
+        return VariantCopy( (tagVARIANT*)(c), pSrc );
     }
 
 
@@ -348,7 +347,7 @@ internal partial class Module
     public static unsafe ATL.CHandle* CopyHandle( ATL.CHandle* c, ATL.CHandle* h )
     {
         *(int*)(c) = 0;
-        AttachHandle( (ATL.CHandle*)(c), DetachHandle( (ATL.CHandle*)(h) ) );
+        AttachHandle( c, DetachHandle( h ) );
         return c;
     }
 
@@ -381,7 +380,7 @@ internal partial class Module
     public static unsafe ATL.CRegKey* CopyRegKey( ATL.CRegKey* c, ATL.CRegKey* key )
     {
         *(int*)(c) = 0;
-        AttachRegKey( (ATL.CRegKey*)(c), DetachRegKey( (ATL.CRegKey*)(key) ) );
+        AttachRegKey( c, DetachRegKey( key ) );
         return c;
     }
 
@@ -458,7 +457,7 @@ internal partial class Module
     }
 
 
-    public static unsafe int GetAtomCount( ATL.AtomArray* c ) { int ret = *(int*)((byte*)c + 4); return (int)(ret); }
+    public static unsafe int GetAtomCount( ATL.AtomArray* c ) { return *(int*)((byte*)c + 4); }
 
 
     public static unsafe void ClearAtomArray( ATL.AtomArray* c )
@@ -481,7 +480,7 @@ internal partial class Module
     }
 
 
-    public static unsafe IShellLinkA* GetShellLink( ATL.ShellLinkPtrBase* c ) { IShellLinkA* link = (IShellLinkA*)(*(int*)(c)); return link; }
+    public static unsafe IShellLinkA* GetShellLink( ATL.ShellLinkPtrBase* c ) { return (IShellLinkA*)(*(int*)(c)); }
 
 
     [SpecialName]
