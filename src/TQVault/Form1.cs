@@ -77,8 +77,6 @@ namespace TQVault
 		/// </summary>
 		private void LoadResources()
 		{
-			Exception TestException = null;
-			
 			try
 			{			
 				// Open the database
@@ -93,10 +91,9 @@ namespace TQVault
 			}
 			catch (Exception e)
 			{
-				TestException = e;
 				// Set before the Invoke below, so HandleError always reads this error and never
 				// null.
-				m_error = TestException;
+				m_error = e;
 				try
 				{
 					this.bNext.Invoke(new MethodInvoker(this.HandleError));
